@@ -83,7 +83,7 @@ public class Catcher : MonoBehaviour
 	/// </summary>
 	public void CollisionManager(Collider other)
 	{
-        if (_GameManager.gameMode == GameModes.Standard)
+        if (_GameManager.gameMode == GameMode.STANDARD)
         {
             actualBlock = other.GetComponent<Block>();
             if (this.colorOfCatcher == actualBlock.color)
@@ -134,7 +134,7 @@ public class Catcher : MonoBehaviour
                         if (_GameManager.vibration) { Handheld.Vibrate(); }
                         liveOfCatcher--;
                         // uprava brzdy
-                        if (_GameManager.gameMode == GameModes.Standard)
+                        if (_GameManager.gameMode == GameMode.STANDARD)
                         {
                             // The background follows after 0.8 s. On the last life it follows
                             // after 0.1 s.
@@ -166,7 +166,7 @@ public class Catcher : MonoBehaviour
                                 if (MainMenu.GooglePlayGamesAuthStatus) { GooglePlayGamesManager.IncrementAchievement(GameIds.Achievements.Catch10Energy, 1); }
                                 MasterAudio.PlaySound("powerup");
                                 this.liveOfCatcher++;
-                                if (_GameManager.gameMode == GameModes.Standard) { backGroundCatcher.GetComponent<BackGroundCatcher>().Invoke("increseLiveAfterTime", 0.8f); }
+                                if (_GameManager.gameMode == GameMode.STANDARD) { backGroundCatcher.GetComponent<BackGroundCatcher>().Invoke("increseLiveAfterTime", 0.8f); }
                             }
                             break;
 

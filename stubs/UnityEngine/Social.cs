@@ -1,0 +1,35 @@
+// Stand-in for the engine's social API: Social forwards to the active platform, which a plug-in
+// such as Play Games sets.
+using System;
+using UnityEngine.SocialPlatforms;
+
+namespace UnityEngine
+{
+	public static class Social
+	{
+		public static ISocialPlatform Active { get; set; }
+
+		public static ILocalUser localUser { get { return Active.localUser; } }
+		public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
+		public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
+		public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
+		public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ISocialPlatform
+	{
+		ILocalUser localUser { get; }
+		void ReportProgress(string achievementID, double progress, Action<bool> callback);
+		void ReportScore(long score, string board, Action<bool> callback);
+		void ShowAchievementsUI();
+		void ShowLeaderboardUI();
+	}
+
+	public interface ILocalUser
+	{
+		void Authenticate(Action<bool> callback);
+	}
+}
