@@ -20,11 +20,13 @@ public  class RateUs : MonoBehaviour {
 		// Subscribed while enabled and removed in OnDisable so a disabled window does not react to
 		// clicks or keep handlers twice.
 		checkboxDisablePopUp.OnClick += ChangeStatePopUp;
+		dismissBtn.OnClick += DismissPopUp;
 	}
 
 	//Disable
 	void OnDisable(){
 		checkboxDisablePopUp.OnClick -= ChangeStatePopUp;
+		dismissBtn.OnClick -= DismissPopUp;
 	}
 
 
