@@ -11,6 +11,13 @@ public class GraphicsSettings : MonoBehaviour
 
 	void SetGraphicsQuality () 
 	{
+		if (low.IsOn) {
+			QualitySettings.SetQualityLevel(0);
+		} else if (medium.IsOn) {
+			QualitySettings.SetQualityLevel(1);
+		} else if (high.IsOn) {
+			QualitySettings.SetQualityLevel(2);
+		}
 	}
 
 	void Start () {
