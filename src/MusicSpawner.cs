@@ -53,6 +53,7 @@ public class MusicSpawner : MonoBehaviour
 			break;
 		}
 		indexOfNote = 0;
+		restartCoroutine = false;
         StartCoroutine (SpawnMusic ());
 		tmpTempo = 0;
 		tmpMultiplerGameDifficulty = 0;
