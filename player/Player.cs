@@ -101,15 +101,15 @@ public class Player
 		for (int i = 0; i < count && !EngineLoop.quit; i++) EngineLoop.Frame();
 	}
 
-	/// <summary>A finger moving 30 pixels a frame for three frames, then lifted.</summary>
+	/// <summary>A finger put down, moved 30 pixels a frame for three frames, then lifted.</summary>
 	void Swipe(string direction)
 	{
 		float dx = direction == "left" ? -30f : direction == "right" ? 30f : 0f;
 		float dy = direction == "down" ? -30f : direction == "up" ? 30f : 0f;
 		if (dx == 0f && dy == 0f) throw new FormatException();
-		for (int i = 1; i <= 3; i++)
+		for (int i = 0; i <= 3; i++)
 		{
-			Input.touches = new Touch[] { new Touch { position = new Vector2(360f + dx * i, 640f + dy * i), deltaPosition = new Vector2(dx, dy) } };
+			Input.touches = new Touch[] { new Touch { position = new Vector2(360f + dx * i, 640f + dy * i), deltaPosition = new Vector2(i == 0 ? 0f : dx, i == 0 ? 0f : dy) } };
 			Frames(1);
 		}
 		Input.touches = new Touch[0];
