@@ -39,7 +39,7 @@ public class Player
 			switch (words[0])
 			{
 			case "tap":
-				tk2dUIItem item = Array.Find(Object.FindObjectsOfType<tk2dUIItem>(), i => i.name == argument && InView(i.gameObject));
+				tk2dUIItem item = Array.Find(Object.FindObjectsOfType<tk2dUIItem>(), i => i.name == argument && InView(i.gameObject, ActiveCamera()));
 				if (item == null) output.WriteLine("no " + argument + " on screen");
 				else item.Click();
 				Frames(1);
@@ -52,7 +52,7 @@ public class Player
 				Swipe(argument);
 				break;
 			case "type":
-				tk2dUITextInput field = Array.Find(Object.FindObjectsOfType<tk2dUITextInput>(), i => InView(i.gameObject));
+				tk2dUITextInput field = Array.Find(Object.FindObjectsOfType<tk2dUITextInput>(), i => InView(i.gameObject, ActiveCamera()));
 				if (field == null) output.WriteLine("no text field on screen");
 				else field.Type(argument);
 				Frames(1);
@@ -123,9 +123,8 @@ public class Player
 	}
 
 	/// <summary>Under the active camera, or a falling block, and within the screen: 1.5 wide and 2 high.</summary>
-	static bool InView(GameObject go)
+	static bool InView(GameObject go, tk2dCamera camera)
 	{
-		tk2dCamera camera = ActiveCamera();
 		if (camera == null || !go.activeInHierarchy) return false;
 		Transform t = go.transform;
 		while (t.parent != null) t = t.parent;
@@ -141,7 +140,7 @@ public class Player
 		foreach (Transform t in Object.FindObjectsOfType<Transform>())
 		{
 			GameObject go = t.gameObject;
-			if (!InView(go)) continue;
+			if (!InView(go, camera)) continue;
 			if (go.name.StartsWith("window") || go.name.EndsWith("Window")) output.WriteLine("window " + go.name);
 			tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
 			if (text != null) output.WriteLine("text " + go.name + ": " + Regex.Replace(text.text, "\\^C[0-9A-Fa-f]{8}", ""));
