@@ -40,7 +40,7 @@ public  class RateUs : MonoBehaviour {
 		}else{
 			Analytics.gua.sendEventHit("RateScreen", "Screen dissmised - continue displaying", null ); 	
 		}
-		MainMenu.currentWindow = mainMenuController.windowMainMenu;
+		MainMenu.currentWindow = mainMenuController.windowModeSelect;
 	}
 	
 	private void goToStorePageApple(){

@@ -274,6 +274,10 @@ public class MenuTests
 		BackFromAGame(game);
 		game.Run("key Escape");
 		Assert.DoesNotContain("window RateUsWindow", game.Show());
+		game.Run("key Escape", "wait 1");
+		string shown = game.Show();
+		Assert.Contains("window windowMainMenu", shown);
+		Assert.DoesNotContain("window windowExit", shown);
 		PlayerPrefs.SetInt("showMenuWindowCount", 5);
 		game.Run("tap startGameBtn");
 		BackFromAGame(game);
