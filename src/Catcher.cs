@@ -128,8 +128,9 @@ public class Catcher : MonoBehaviour
                     }
                     PlayerGame.streak = 0;
                     if (PlayerGame.multiplayer > 1) { PlayerGame.multiplayer--; }
-                    // An active shield absorbs this loss and is used up.
-                    if (shieldActive == false)
+                    // An active shield absorbs this loss and is used up. A catcher already at 0
+                    // lives, still sinking, loses no more.
+                    if (shieldActive == false && liveOfCatcher > 0)
                     {
                         if (_GameManager.vibration) { Handheld.Vibrate(); }
                         liveOfCatcher--;
@@ -148,7 +149,7 @@ public class Catcher : MonoBehaviour
                             }
                         }
                     }
-                    else
+                    else if (shieldActive)
                     {
                         DisactiveShield(); // disaktivuje shiled ak ho mal 
                     }
@@ -192,9 +193,10 @@ public class Catcher : MonoBehaviour
                                 // This local multiplier is separate from PlayerGame.multiplayer.
                                 // Streak 0–9 gives 1, 10–19 gives 2, 20–29 gives 3 and 30–39 gives
                                 // 4. At 40 or more the previous value is kept, so a streak of 25
-                                // gives 3.
+                                // gives 3. The block's points are negative, so the score rises by
+                                // their size.
                                 if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4;}
-                                PlayerGame.score = PlayerGame.score + (actualBlock.points * multiplay);
+                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplay);
                             }
                             else
                             {
@@ -209,7 +211,7 @@ public class Catcher : MonoBehaviour
                                 PlayerGame.streak++;
                                 if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
                                 if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4; }
-                                PlayerGame.score = PlayerGame.score + (actualBlock.points * multiplay);
+                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplay);
                             }
                             else
                             {
@@ -223,7 +225,7 @@ public class Catcher : MonoBehaviour
                                 PlayerGame.streak++;
                                 if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
                                 if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) {multiplay = 4;}
-                                PlayerGame.score = PlayerGame.score + (actualBlock.points * multiplay);
+                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplay);
                             }
                             else
                             {
@@ -283,7 +285,7 @@ public class Catcher : MonoBehaviour
 					}
 					PlayerGame.streak = 0;
 					if (PlayerGame.multiplayer > 1) { PlayerGame.multiplayer--; }
-					if (shieldActive == false)
+					if (shieldActive == false && liveOfCatcher > 0)
 					{
 						if (_GameManager.vibration) { Handheld.Vibrate(); }
 						liveOfCatcher--;
@@ -300,7 +302,7 @@ public class Catcher : MonoBehaviour
 							}
 						}
 					}
-					else
+					else if (shieldActive)
 					{
 						DisactiveShield(); // disaktivuje shiled ak ho mal 
 					}
@@ -340,7 +342,7 @@ public class Catcher : MonoBehaviour
 							PlayerGame.streak++;
 							if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
 							if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4;}
-							PlayerGame.score = PlayerGame.score + (actualMusicBlock.points * multiplay);
+							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplay);
 						}
 						else
 						{
@@ -353,7 +355,7 @@ public class Catcher : MonoBehaviour
 							PlayerGame.streak++;
 							if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
 							if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4;}
-							PlayerGame.score = PlayerGame.score + (actualMusicBlock.points * multiplay);
+							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplay);
 						}
 						else
 						{
@@ -367,7 +369,7 @@ public class Catcher : MonoBehaviour
 							PlayerGame.streak++;
 							if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
 							if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) {multiplay = 4;}
-							PlayerGame.score = PlayerGame.score + (actualMusicBlock.points * multiplay);
+							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplay);
 						}
 						else
 						{

@@ -119,6 +119,11 @@ public class RoundTests
 		Assert.DoesNotContain("[vibrate]", game.Run("wait 0.8"));
 		Assert.Equal(1, green.liveOfCatcher);
 		Assert.Equal(1, PlayerGame.multiplayer);
+		Game.Drop(0, 10, 0f);
+		Game.Drop(0, 10, 0.1f);
+		game.RunUntil(() => Time.timeScale == 0f, 5f);
+		Assert.Equal(0, green.liveOfCatcher);
+		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]
@@ -178,6 +183,7 @@ public class RoundTests
 		game.Run("wait 0.6");
 		Assert.Equal(1, PlayerGame.blockCorectCountRed);
 		Assert.Equal(1, PlayerGame.streak);
+		Assert.Equal(10, PlayerGame.score);
 	}
 
 	[Theory]
