@@ -20,6 +20,7 @@ public class MusicSpawner : MonoBehaviour
     private SpawnNote actualNote;
     private SpawnNote nextNote;
     private bool restartCoroutine;
+    private bool spawning; // true while a SpawnMusic run is going, its first wait included
     
 	private float multiplerGameDifficulty = 1;
 	private int tmpTempo;
@@ -78,9 +79,8 @@ public class MusicSpawner : MonoBehaviour
 			break;
 		}
 
-        // If indexOfNote is non-zero, a spawn loop is assumed to be running, so the restart waits
-        // for it to stop.
-        if(indexOfNote != 0)
+        // If a spawn loop is running, the restart waits for it to stop.
+        if(spawning)
         {
             StartCoroutine(TryToStartSpawnMusic());
         }
@@ -111,6 +111,7 @@ public class MusicSpawner : MonoBehaviour
     private IEnumerator SpawnMusic()
     {
         indexOfNote = 0;
+        spawning = true;
         float delay = 0;
 		float lastDelay = 0;
         yield return new WaitForSeconds(2f);
@@ -176,8 +177,9 @@ public class MusicSpawner : MonoBehaviour
 			{
 				print ("endGame");
 				yield return new WaitForSeconds (1);
-				// Flags game end, waiting one second first so the last block can play.
-				_GameManager.gameEnded = true;
+				// Flags game end, waiting one second first so the last block can play, unless a
+				// restart came meanwhile.
+				if (!restartCoroutine) { _GameManager.gameEnded = true; }
 				break;
 			}
         }
@@ -185,6 +187,7 @@ public class MusicSpawner : MonoBehaviour
 
 		indexOfNote = 0;
         restartCoroutine = false;
+        spawning = false;
     }
 
     private void BlockSpawn (int color, int points, float posX, float rotZ, float power,Note[] notes)

@@ -379,6 +379,17 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void AMelodyRestartedInItsFirstOrLastSecondsStartsOnceAndPlaysOn()
+	{
+		Game game = new Game();
+		string said = game.Run("tap startGameBtn", "tap startGameMelodyModeBtn", "wait 0.5", "tap onScreenPauseBtn", "wait 1", "tap restartBtn", "wait 6");
+		Assert.Equal(1, Count(said, "[sound] piano_E4 1"));
+		game.RunUntil(() => game.Logged.Contains("endGame"), 60f);
+		game.Run("tap onScreenPauseBtn", "wait 1", "tap restartBtn", "wait 3");
+		Assert.DoesNotContain("window windowEndGame", game.Show());
+	}
+
+	[Fact]
 	public void AMelodyLeftForTheMenuStartsAgainAtTheNextMelody()
 	{
 		Game game = new Game();
