@@ -407,10 +407,13 @@ public class BlockSpawner : MonoBehaviour
 	
 	/// <summary>
 	/// Spawns `iteration` blocks moving sideways by 1.4 / sideCount per block and reverses
-	/// direction every sideCount blocks; for example, sideCount 4 gives steps of 0.35.
+	/// direction every sideCount blocks; for example, sideCount 4 gives steps of 0.35. The interval
+	/// is never shorter than the 0.25 s the random pattern reaches at most, even when the
+	/// subtracted rate passes the 1.5 s these patterns start from.
 	/// </summary>
 	private void SequenceSide(float spawnRate,bool sideRight, int iteration, int sideCount, int color, int rotation, int nextSequence)
 	{
+		if (spawnRate < 0.25f) { spawnRate = 0.25f; }
 		if (startOfSequence == 0)
 		{
 			startOfSequence = Time.time;

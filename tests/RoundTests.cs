@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -51,6 +52,18 @@ public class RoundTests
 		game.RunUntil(() => GameObject.Find("powerUpBlock(Clone)") != null, 200f);
 		Assert.NotNull(GameObject.Find("powerUpBlock(Clone)"));
 		Assert.Contains(game.Logged, line => line.StartsWith("level: 0 sequence: "));
+	}
+
+	[Fact]
+	public void OnHardTheSpawnIntervalsShrinkWithoutABurstOfBlocks()
+	{
+		Game game = new Game();
+		game.Run("tap startGameBtn", "tap difficultyUpBtn", "tap startGameStandardModeBtn", "wait 2");
+		foreach (Transform catcher in Game.Manager.allCatchers) catcher.collider.enabled = false;
+		HashSet<GameObject> seen = new HashSet<GameObject>();
+		int most = 0;
+		game.RunUntil(() => (most = Math.Max(most, GameObject.FindGameObjectsWithTag("Block").Count(b => seen.Add(b) && b.transform.position.y > 0.8f))) > 3, 800f);
+		Assert.InRange(most, 1, 3);
 	}
 
 	[Theory]
