@@ -14,7 +14,8 @@ public class BackGroundCatcher : MonoBehaviour {
 
 	void Update(){
 		// Heights step by 0.2 per life: 3→0.24, 2→0.04, 1→-0.16, 0→-0.36. tempLive holds the count
-		// last settled at, so movement continues each frame until they match.
+		// last settled at, or the one below a regained life, so movement continues each frame until
+		// they match.
 		if (tempLive != liveOfCatcher) {
 			switch (liveOfCatcher){
 			case 3:
@@ -44,6 +45,8 @@ public class BackGroundCatcher : MonoBehaviour {
 
 	void increseLiveAfterTime(){
 		liveOfCatcher++;
+		// Moves up from the count below even if the last loss has not settled yet.
+		tempLive = liveOfCatcher - 1;
 	}
 
 	public void ResetBackgroundCatcher(){

@@ -389,14 +389,13 @@ public class BlockSpawner : MonoBehaviour
 			
 			// Dividing 0..11 by 4 gives 0, 1 or 2 with equal odds.
 			colorOfBlock = Random.Range(0,12) / 4;     // only red, green and blue
-			// Together with the two stored colours, this limits a colour to two blocks in a row: a
-			// third repeat is rerolled.
+			// Together with the two stored colours, the last and the one before it, this limits a
+			// colour to two blocks in a row: a third repeat is rerolled.
 			while (tempColorOfBloc1 == colorOfBlock && tempColorOfBlock2 == colorOfBlock)
 			{
 				colorOfBlock = Random.Range(0, 3); 
 			}
-			if (colorOfBlock == tempColorOfBloc1)
-				tempColorOfBlock2 = colorOfBlock;
+			tempColorOfBlock2 = tempColorOfBloc1;
 			tempColorOfBloc1 = colorOfBlock; 
 			
 			rotationOfBlock = Random.Range(-40, 41);

@@ -167,6 +167,8 @@ public class Catcher : MonoBehaviour
                                 if (MainMenu.GooglePlayGamesAuthStatus) { GooglePlayGamesManager.IncrementAchievement(GameIds.Achievements.Catch10Energy, 1); }
                                 MasterAudio.PlaySound("powerup");
                                 this.liveOfCatcher++;
+                                // Moves up from the count below even if the last loss has not settled yet.
+                                tempLive = liveOfCatcher - 1;
                                 if (_GameManager.gameMode == GameMode.STANDARD) { backGroundCatcher.GetComponent<BackGroundCatcher>().Invoke("increseLiveAfterTime", 0.8f); }
                             }
                             break;
@@ -320,6 +322,7 @@ public class Catcher : MonoBehaviour
                             if (MainMenu.GooglePlayGamesAuthStatus) { GooglePlayGamesManager.IncrementAchievement(GameIds.Achievements.Catch10Energy, 1); }
 							MasterAudio.PlaySound("powerup");
 							this.liveOfCatcher++;
+							tempLive = liveOfCatcher - 1;
 							if (_GameManager.gameMode == 0) { backGroundCatcher.GetComponent<BackGroundCatcher>().Invoke("increseLiveAfterTime", 0.8f); }
 						}
 						break;
@@ -444,6 +447,7 @@ public class Catcher : MonoBehaviour
 	
 	public void ActiveShield() 
 	{
+		CancelInvoke("DisactiveShieldAnimation");
 		shieldAnimation.gameObject.SetActive(true);
 		shieldAnimation.animation["ShieldAnimation"].speed = 1f;
 		shieldAnimation.animation["ShieldAnimation"].time= 0;;
@@ -452,9 +456,9 @@ public class Catcher : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Plays the shield animation backwards from its end and hides it 0.6 s later. The flag clears
-	/// at once, so the very next wrong catch costs a life. ResetCatcher calls this even with no
-	/// shield up.
+	/// Plays the shield animation backwards from its end and hides it 0.6 s later, unless a new
+	/// shield comes first. The flag clears at once, so the very next wrong catch costs a life.
+	/// ResetCatcher calls this even with no shield up.
 	/// </summary>
 	public void DisactiveShield()
 	{

@@ -200,6 +200,7 @@ public class MainMenu : MonoBehaviour
 			slidoProUpgradeIAP.OnClick -= HandleSlidoProIAPPurchase;
 		}
 		
+		gestureRocognition.Swipe -= WindowSwipeController;
 	}
 	
 	
@@ -795,6 +796,7 @@ public class MainMenu : MonoBehaviour
 		Vector3 fromPos = transform.localPosition;
         Vector3 fromScale = transform.localScale;  
 		Vector3 euler = transform.localEulerAngles;
+		float fromRotation = euler.z;
 
         float t = 0.0f; 
         while (t < time)
@@ -805,8 +807,7 @@ public class MainMenu : MonoBehaviour
 			nt = Mathf.Sin(nt * Mathf.PI * 0.5f);
             transform.localPosition = Vector3.Lerp(fromPos, toPos, nt); 
             transform.localScale = Vector3.Lerp(fromScale, toScale, nt); 
-			// Rotation always starts from 0 rather than the current z angle.
-			euler.z = Mathf.Lerp(0, toRotation, nt);
+			euler.z = Mathf.Lerp(fromRotation, toRotation, nt);
 			transform.localEulerAngles = euler;
 			
 			yield return 0; 

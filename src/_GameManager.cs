@@ -375,7 +375,7 @@ public class _GameManager : MonoBehaviour {
             transform.localPosition = Vector3.Lerp(fromPos, toPos, nt);
             transform.localScale = Vector3.Lerp(fromScale, toScale, nt);
 
-            euler.z = Mathf.Lerp(0, toRotation, nt);
+            euler.z = Mathf.Lerp(fromRotation, toRotation, nt);
             transform.localEulerAngles = euler;
 
             yield return 0;
