@@ -59,7 +59,7 @@ public class BackGroundCatcher : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
-		if (_GameManager.gameMode == 1) {
+		if (_GameManager.gameMode == GameMode.MELODY) {
 			myCatcher.CollisionManager (other);
 		}
 	}

@@ -147,7 +147,7 @@ public class BlockSpawner : MonoBehaviour
 	void Update()
 	{
 		// Timers advance only in mode 0, so gameTime pauses in other modes.
-		if (_GameManager.gameMode != 0) // if mode != Game return
+		if (_GameManager.gameMode != GameMode.STANDARD) // if mode != Game return
 			return;
 		
 		// Timers run before the game starts as well, because SequenceMenager is called outside the

@@ -47,7 +47,7 @@ public class BlockVerticalTransfer : MonoBehaviour {
 					posY =  blockTransform.position.y ;
 					rotZ = blockTransform.eulerAngles.z;
 					
-					if (_GameManager.gameMode == 0) // if mode = Game
+					if (_GameManager.gameMode == GameMode.STANDARD) // if mode = Game
 					{
 						nBlock = blockTransform.GetComponent<Block>();
 						colorBlock = nBlock.color;
@@ -95,7 +95,7 @@ public class BlockVerticalTransfer : MonoBehaviour {
 					posY =  blockTransform.position.y;
 					rotZ = blockTransform.eulerAngles.z;
 					
-					if (_GameManager.gameMode == 0) // if mode = Game
+					if (_GameManager.gameMode == GameMode.STANDARD) // if mode = Game
 					{
 						nBlock = blockTransform.GetComponent<Block>();
 						colorBlock = nBlock.color;

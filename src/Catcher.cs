@@ -292,7 +292,7 @@ public class Catcher : MonoBehaviour
 						if (_GameManager.vibration) { Handheld.Vibrate(); }
 						liveOfCatcher--;
 						// uprava brzdy
-						if (_GameManager.gameMode == 0)
+						if (_GameManager.gameMode == GameMode.STANDARD)
 						{
 							if (this.liveOfCatcher > 0)
 							{
@@ -323,7 +323,7 @@ public class Catcher : MonoBehaviour
 							MasterAudio.PlaySound("powerup");
 							this.liveOfCatcher++;
 							tempLive = liveOfCatcher - 1;
-							if (_GameManager.gameMode == 0) { backGroundCatcher.GetComponent<BackGroundCatcher>().Invoke("increseLiveAfterTime", 0.8f); }
+							if (_GameManager.gameMode == GameMode.STANDARD) { backGroundCatcher.GetComponent<BackGroundCatcher>().Invoke("increseLiveAfterTime", 0.8f); }
 						}
 						break;
 						

@@ -290,7 +290,7 @@ public class PlayerGame : MonoBehaviour
 			// one multiplier step every 10 blocks in mode 0 and every 4 in other modes, capped at
 			// 4.
 			if(tempStreak < streak){
-				if(_GameManager.gameMode ==0){
+				if(_GameManager.gameMode == GameMode.STANDARD){
 					if(streak %10 ==0 && multiplayer <4 ){
 							multiplayer++;
 					}
@@ -345,7 +345,7 @@ public class PlayerGame : MonoBehaviour
 		
 		if(MainMenu.GooglePlayGamesAuthStatus){		
 		//REPORT SCORE	
-			if(_GameManager.gameMode ==0){
+			if(_GameManager.gameMode == GameMode.STANDARD){
 				switch (_GameManager.gameDifficulty)
 				{
 					case 0:
@@ -358,7 +358,7 @@ public class PlayerGame : MonoBehaviour
 						Social.ReportScore(score, GameIds.LeaderboardIdHard, success => { });	
 					break;	
 				}
-			}else if(_GameManager.gameMode ==1){
+			}else if(_GameManager.gameMode == GameMode.MELODY){
 				Social.ReportScore(score, GameIds.LeaderboardIdMelody, success => { });
 			}
 

@@ -15,7 +15,7 @@ public class _GameManager : MonoBehaviour {
 
     public MusicSpawner musicSpawner;
 
-    public static int gameMode = 1;
+    public static int gameMode = GameMode.MELODY;
     public static int gameDifficulty = 1;
 
     public Transform[] allCatchers;
@@ -113,14 +113,14 @@ public class _GameManager : MonoBehaviour {
         // Any mode other than 0 or 1 leaves the mode and spawners unchanged, but the difficulty is
         // still stored.
         switch (mode) {
-            case 0:
+            case GameMode.STANDARD:
                 settingsScript.SetBackGroundCatchers(false);
                 gameMode = mode;
                 musicSpawner.enabled = false;
                 blockSpawner.enabled = true;
                 MasterAudio.ResumePlaylist();
                 break;
-            case 1:
+            case GameMode.MELODY:
                 settingsScript.SetBackGroundCatchers(true);
                 gameMode = mode;
                 musicSpawner.enabled = true;
@@ -281,7 +281,7 @@ public class _GameManager : MonoBehaviour {
         // Puts the catcher row back at its starting position.
         contentOfCatchers.localPosition = new Vector3(-1.5f, 0, -0.1f);
 
-        if (gameMode == 0) {
+        if (gameMode == GameMode.STANDARD) {
             blockSpawner.ResetVeriables();
         } else {
             musicSpawner.ResetVeriables();
