@@ -441,7 +441,7 @@ public class Catcher : MonoBehaviour
 		// Rewinding to 0 makes a quick second catch replay the animation from the start, at double
 		// speed.
 		scoreAnimation.animation["ScoreAnimation"].speed = 2f;
-		scoreAnimation.animation["ScoreAnimation"].time = 0;;
+		scoreAnimation.animation["ScoreAnimation"].time = 0;
 		scoreAnimation.animation.Play("ScoreAnimation");
 	}
 	
@@ -450,7 +450,7 @@ public class Catcher : MonoBehaviour
 		CancelInvoke("DisactiveShieldAnimation");
 		shieldAnimation.gameObject.SetActive(true);
 		shieldAnimation.animation["ShieldAnimation"].speed = 1f;
-		shieldAnimation.animation["ShieldAnimation"].time= 0;;
+		shieldAnimation.animation["ShieldAnimation"].time= 0;
 		shieldAnimation.animation.Play("ShieldAnimation");
 		shieldActive = true;
 	}
@@ -463,7 +463,7 @@ public class Catcher : MonoBehaviour
 	public void DisactiveShield()
 	{
 		shieldAnimation.animation["ShieldAnimation"].speed = -1f;
-		shieldAnimation.animation["ShieldAnimation"].time= shieldAnimation.animation["ShieldAnimation"].length;;
+		shieldAnimation.animation["ShieldAnimation"].time= shieldAnimation.animation["ShieldAnimation"].length;
 		shieldAnimation.animation.Play("ShieldAnimation");
 		this.Invoke("DisactiveShieldAnimation",0.6f);
 		shieldActive = false;

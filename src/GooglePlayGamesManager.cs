@@ -47,8 +47,7 @@ public class GooglePlayGamesManager : MonoBehaviour
 		{
 			foreach(string key in mPendingIncrements.Keys)
 			{
-               GooglePlayGames.PlayGamesPlatform ss = (GooglePlayGames.PlayGamesPlatform)Social.Active;		
-                ss.IncrementAchievement(key, mPendingIncrements[key], (bool success) => { });
+                ((GooglePlayGames.PlayGamesPlatform)Social.Active).IncrementAchievement(key, mPendingIncrements[key], (bool success) => { });
 			}
 			mPendingIncrements.Clear();
 		}

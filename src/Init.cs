@@ -20,7 +20,7 @@ public class Init : MonoBehaviour
 	// Use this for initialization
 	void Awake () {
 		Application.targetFrameRate = 60;
-		Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		initiation = true;
 
 		print(Screen.currentResolution.height + " x " + Screen.currentResolution.width);

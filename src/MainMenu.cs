@@ -752,27 +752,27 @@ public class MainMenu : MonoBehaviour
 		
 		if (correctRedSum+incorrectRedSum > 0)
 		{
-			accuracyRed = (int)((float)correctRedSum / (float)(correctRedSum + incorrectRedSum) * 100);			
+			accuracyRed = (int)((float)correctRedSum / (correctRedSum + incorrectRedSum) * 100);			
 		}
 		
 		if (correctGreenSum+incorrectGreenSum > 0)
 		{
-			accuracyGreen = (int)((float)correctGreenSum / (float)(correctGreenSum + incorrectGreenSum) * 100);			
+			accuracyGreen = (int)((float)correctGreenSum / (correctGreenSum + incorrectGreenSum) * 100);			
 		}
 		
 		if (correctBlueSum+incorrectBlueSum > 0)
 		{
-			accuracyBlue = (int)((float)correctBlueSum / (float)(correctBlueSum + incorrectBlueSum) * 100);			
+			accuracyBlue = (int)((float)correctBlueSum / (correctBlueSum + incorrectBlueSum) * 100);			
 		}
 		
 		if (correctSum+incorrectSum > 0)
 		{
-			accuracyOverall = (int)((float)correctSum / (float)(correctSum + incorrectSum) * 100);			
+			accuracyOverall = (int)((float)correctSum / (correctSum + incorrectSum) * 100);			
 		}
 		
 		accuracyRedText.text = accuracyRed + "%";
 		accuracyGreenText.text = accuracyGreen + "%";
-		accuracyBlueText.text = accuracyBlueText.text = accuracyBlue + "%";
+		accuracyBlueText.text = accuracyBlue + "%";
 		accuracyOveralText.text = accuracyOverall + "%";
 		highestScoreText.text = "" + PlayerPrefs.GetInt("playerHighestScore", 0);
 		highestStreakText.text = "" + PlayerPrefs.GetInt("higestStreak", 0);

@@ -104,11 +104,11 @@ public class MusicBlock : MonoBehaviour
             idTone = 0;
             
             // Throws if a note has an empty tone array.
-            shortesMeasure = (float)(int)note.tone[0].measure/(float)tempo;
+            shortesMeasure = (int)note.tone[0].measure/(float)tempo;
 
             foreach(Tone tone in note.tone)
             {                
-                measure = (float)(int)note.tone [idTone].measure/(float)tempo;
+                measure = (int)note.tone [idTone].measure/(float)tempo;
                 if(shortesMeasure > measure)
                 {
                     shortesMeasure = measure;
@@ -135,7 +135,7 @@ public class MusicBlock : MonoBehaviour
                 if(PlayerGame.multiplayer < 4)
                 {
                     sType = MusicSpawner.instace.setOfSound + note.tone [idTone].tone;
-                    measure = (float)(int)note.tone [idTone].measure/(float)tempo;
+                    measure = (int)note.tone [idTone].measure/(float)tempo;
                     // Stops any earlier instance of the same sound first, so repeated tones
                     // restart rather than stack.
                     MasterAudio.StopAllOfSound(sType);
@@ -155,7 +155,7 @@ public class MusicBlock : MonoBehaviour
 
                 
                 sType = MusicSpawner.instace.setOfSound + note.tone [idTone].tone;
-                measure = (float)(int)note.tone [idTone].measure/(float)tempo;
+                measure = (int)note.tone [idTone].measure/(float)tempo;
                 MasterAudio.StopAllOfSound(sType);
 				if(idNote == 0)
 				{

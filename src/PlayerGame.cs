@@ -329,7 +329,7 @@ public class PlayerGame : MonoBehaviour
 		blockFailedCount = blockFailedCountRed + blockFailedCountGreen + blockFailedCountBlue;
 		// With no blocks caught or missed this divides 0 by 0, and the NaN cast to int gives an
 		// undefined accuracy.
-		accuracy = (int)((float)blockCorectCount/(float)(blockCorectCount + blockFailedCount)*100);
+		accuracy = (int)((float)blockCorectCount/(blockCorectCount + blockFailedCount)*100);
 		print("accu: "+accuracy);
 		
 		// Play time adds up across games; the achievement unlocks once the saved total reaches
