@@ -6,7 +6,7 @@ public class BackGroundCatcher : MonoBehaviour {
 
 	public Catcher myCatcher;
 	public int colorOfCatcher = 1;
-	int multiplay = 1;
+	int multiplier = 1;
 
 	public int liveOfCatcher = 3;
 	int tempLive = 3;
@@ -54,7 +54,7 @@ public class BackGroundCatcher : MonoBehaviour {
 		// Matching tempLive to liveOfCatcher stops Update from animating, so the position is
 		// snapped here instead.
 		tempLive = 3;
-		multiplay = 1;
+		multiplier = 1;
 		transform.localPosition = new Vector3 (transform.localPosition.x, 0.24f, 0);
 	}
 

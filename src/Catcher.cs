@@ -28,7 +28,7 @@ public class Catcher : MonoBehaviour
 	/// rise to full height. ResetCatcher sets it back to 4 for the same reason.
 	/// </summary>
 	private int tempLive = 4;
-    private int multiplay = 1;
+    private int multiplier = 1;
     public float speed = 1.0f;
 
 	//
@@ -100,8 +100,8 @@ public class Catcher : MonoBehaviour
                     }
                     PlayerGame.streak++;
                     if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-                    // Example: 10 points with PlayerGame.multiplayer at 3 add 30.
-                    PlayerGame.score = PlayerGame.score + (actualBlock.points * PlayerGame.multiplayer);
+                    // Example: 10 points with PlayerGame.multiplier at 3 add 30.
+                    PlayerGame.score = PlayerGame.score + (actualBlock.points * PlayerGame.multiplier);
                 }
 
                 // The collider is disabled first so the same block cannot trigger this or another
@@ -127,7 +127,7 @@ public class Catcher : MonoBehaviour
                         case 2: PlayerGame.blockFailedCountBlue++; break;
                     }
                     PlayerGame.streak = 0;
-                    if (PlayerGame.multiplayer > 1) { PlayerGame.multiplayer--; }
+                    if (PlayerGame.multiplier > 1) { PlayerGame.multiplier--; }
                     // An active shield absorbs this loss and is used up. A catcher already at 0
                     // lives, still sinking, loses no more.
                     if (shieldActive == false && liveOfCatcher > 0)
@@ -192,13 +192,13 @@ public class Catcher : MonoBehaviour
                                 PlayerGame.blockCorectCountRed++;
                                 PlayerGame.streak++;
                                 if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-                                // This local multiplier is separate from PlayerGame.multiplayer.
+                                // This local multiplier is separate from PlayerGame.multiplier.
                                 // Streak 0–9 gives 1, 10–19 gives 2, 20–29 gives 3 and 30–39 gives
                                 // 4. At 40 or more the previous value is kept, so a streak of 25
                                 // gives 3. The block's points are negative, so the score rises by
                                 // their size.
-                                if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4;}
-                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplay);
+                                if (PlayerGame.streak < 10) { multiplier = 1; } else if (PlayerGame.streak < 20) { multiplier = 2; } else if (PlayerGame.streak < 30) { multiplier = 3; } else if (PlayerGame.streak < 40) { multiplier = 4;}
+                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplier);
                             }
                             else
                             {
@@ -212,8 +212,8 @@ public class Catcher : MonoBehaviour
                                 PlayerGame.blockCorectCountGreen++;
                                 PlayerGame.streak++;
                                 if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-                                if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4; }
-                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplay);
+                                if (PlayerGame.streak < 10) { multiplier = 1; } else if (PlayerGame.streak < 20) { multiplier = 2; } else if (PlayerGame.streak < 30) { multiplier = 3; } else if (PlayerGame.streak < 40) { multiplier = 4; }
+                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplier);
                             }
                             else
                             {
@@ -226,8 +226,8 @@ public class Catcher : MonoBehaviour
                                 PlayerGame.blockCorectCountBlue++;
                                 PlayerGame.streak++;
                                 if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-                                if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) {multiplay = 4;}
-                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplay);
+                                if (PlayerGame.streak < 10) { multiplier = 1; } else if (PlayerGame.streak < 20) { multiplier = 2; } else if (PlayerGame.streak < 30) { multiplier = 3; } else if (PlayerGame.streak < 40) {multiplier = 4;}
+                                PlayerGame.score = PlayerGame.score + (-actualBlock.points * multiplier);
                             }
                             else
                             {
@@ -265,7 +265,7 @@ public class Catcher : MonoBehaviour
 					}
 					PlayerGame.streak++;
 					if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-					PlayerGame.score = PlayerGame.score + (actualMusicBlock.points * PlayerGame.multiplayer);
+					PlayerGame.score = PlayerGame.score + (actualMusicBlock.points * PlayerGame.multiplier);
 				}
 				
 				other.collider.enabled = false;
@@ -286,7 +286,7 @@ public class Catcher : MonoBehaviour
 					case 2: PlayerGame.blockFailedCountBlue++; break;
 					}
 					PlayerGame.streak = 0;
-					if (PlayerGame.multiplayer > 1) { PlayerGame.multiplayer--; }
+					if (PlayerGame.multiplier > 1) { PlayerGame.multiplier--; }
 					if (shieldActive == false && liveOfCatcher > 0)
 					{
 						if (_GameManager.vibration) { Handheld.Vibrate(); }
@@ -344,8 +344,8 @@ public class Catcher : MonoBehaviour
 							PlayerGame.blockCorectCountRed++;
 							PlayerGame.streak++;
 							if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-							if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4;}
-							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplay);
+							if (PlayerGame.streak < 10) { multiplier = 1; } else if (PlayerGame.streak < 20) { multiplier = 2; } else if (PlayerGame.streak < 30) { multiplier = 3; } else if (PlayerGame.streak < 40) { multiplier = 4;}
+							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplier);
 						}
 						else
 						{
@@ -357,8 +357,8 @@ public class Catcher : MonoBehaviour
 							PlayerGame.blockCorectCountGreen++;
 							PlayerGame.streak++;
 							if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-							if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) { multiplay = 4;}
-							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplay);
+							if (PlayerGame.streak < 10) { multiplier = 1; } else if (PlayerGame.streak < 20) { multiplier = 2; } else if (PlayerGame.streak < 30) { multiplier = 3; } else if (PlayerGame.streak < 40) { multiplier = 4;}
+							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplier);
 						}
 						else
 						{
@@ -371,8 +371,8 @@ public class Catcher : MonoBehaviour
 							PlayerGame.blockCorectCountBlue++;
 							PlayerGame.streak++;
 							if (PlayerGame.streak > PlayerGame.higestStreak) { PlayerGame.higestStreak = PlayerGame.streak; }
-							if (PlayerGame.streak < 10) { multiplay = 1; } else if (PlayerGame.streak < 20) { multiplay = 2; } else if (PlayerGame.streak < 30) { multiplay = 3; } else if (PlayerGame.streak < 40) {multiplay = 4;}
-							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplay);
+							if (PlayerGame.streak < 10) { multiplier = 1; } else if (PlayerGame.streak < 20) { multiplier = 2; } else if (PlayerGame.streak < 30) { multiplier = 3; } else if (PlayerGame.streak < 40) {multiplier = 4;}
+							PlayerGame.score = PlayerGame.score + (-actualMusicBlock.points * multiplier);
 						}
 						else
 						{
@@ -484,7 +484,7 @@ public class Catcher : MonoBehaviour
 		this.liveOfCatcher = 3;
 		DisactiveShield();
 		this.tempLive = 4;
-		this.multiplay = 1;
+		this.multiplier = 1;
 		this.transform.localPosition = new Vector3(transform.localPosition.x, -0.36f, 0); //catchery zacinaju single part na columne!!
 	}
 	

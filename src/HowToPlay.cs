@@ -246,26 +246,26 @@ public class HowToPlay : MonoBehaviour
 	
 	void ShowWindow (GameObject window, string animDirection)
 	{
-		Vector3 fromVariable = new Vector3(0, 0, 0);
+		Vector3 fromPosition = new Vector3(0, 0, 0);
 		if (animDirection == "left")
 		{
-			fromVariable = new Vector3(-1.5f, 0, 10);	
+			fromPosition = new Vector3(-1.5f, 0, 10);	
 		}
 		else if (animDirection == "right")
 		{
-			fromVariable = new Vector3(1.5f, 0, 10);	
+			fromPosition = new Vector3(1.5f, 0, 10);	
 		}
 		else if (animDirection == "up")
 		{
-			fromVariable = new Vector3(0, -3.84f, 10);	
+			fromPosition = new Vector3(0, -3.84f, 10);	
 		}
 		else if (animDirection == "down")
 		{
-			fromVariable = new Vector3(0, 3.84f, 10);	
+			fromPosition = new Vector3(0, 3.84f, 10);	
 		}
 		
 		Transform windowTransform = window.transform;
-		windowTransform.localPosition = fromVariable;
+		windowTransform.localPosition = fromPosition;
 		windowTransform.localScale = Vector3.one;
 		windowTransform.localEulerAngles = new Vector3(0, 0, 10);
 		StartCoroutine(coTweenTransformTo(windowTransform, 0.8f, new Vector3(0, 0, 10), Vector3.one, 0));
@@ -273,25 +273,25 @@ public class HowToPlay : MonoBehaviour
 	
 	void HideWindow (GameObject window, string animDirection)
 	{
-		Vector3 toVariable = new Vector3(0, 0, 0);
+		Vector3 toPosition = new Vector3(0, 0, 0);
 		Transform windowTransform = window.transform;
 		if (animDirection == "left")
 		{
-			toVariable = new Vector3(1.5f, 0, 10);	
+			toPosition = new Vector3(1.5f, 0, 10);	
 		}
 		else if (animDirection == "right")
 		{
-			toVariable = new Vector3(-1.5f, 0, 10);	
+			toPosition = new Vector3(-1.5f, 0, 10);	
 		}
 		else if (animDirection == "up")
 		{
-			toVariable = new Vector3(0, 3.84f, 10);	
+			toPosition = new Vector3(0, 3.84f, 10);	
 		}
 		else if (animDirection == "down")
 		{
-			toVariable = new Vector3(0, -3.84f, 10);	
+			toPosition = new Vector3(0, -3.84f, 10);	
 		}
-		StartCoroutine(coTweenTransformTo(windowTransform, 0.8f, toVariable, Vector3.one, 0));
+		StartCoroutine(coTweenTransformTo(windowTransform, 0.8f, toPosition, Vector3.one, 0));
 	}
 	#endregion
 }

@@ -864,27 +864,27 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	void HideWindow(GameObject window, string animDirection)
 	{
-		Vector3 startPositionIn = new Vector3(0, 0, 0);
+		Vector3 endPositionOut = new Vector3(0, 0, 0);
 		Transform tr = window.transform;
 		
 		if(animDirection == "left")
 		{
-			startPositionIn = new Vector3(1.5f, 0, 10);
+			endPositionOut = new Vector3(1.5f, 0, 10);
 		}
 		else if(animDirection == "right")
 		{
-			startPositionIn = new Vector3(-1.5f, 0, 10);
+			endPositionOut = new Vector3(-1.5f, 0, 10);
 		}
 		else if(animDirection == "up")
 		{
-			startPositionIn = new Vector3(0, 3.84f, 10);
+			endPositionOut = new Vector3(0, 3.84f, 10);
 		}
 		else if(animDirection == "down")
 		{
-			startPositionIn = new Vector3(0, -3.84f, 10);
+			endPositionOut = new Vector3(0, -3.84f, 10);
 		}		
 
-		StartCoroutine(coTweenTransformTo(tr, 0.8f, startPositionIn, Vector3.one, 0));
+		StartCoroutine(coTweenTransformTo(tr, 0.8f, endPositionOut, Vector3.one, 0));
 	}
 
 	/// <summary>

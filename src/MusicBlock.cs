@@ -117,9 +117,9 @@ public class MusicBlock : MonoBehaviour
             }
                 
 
-            // When multiplayer is below 3, odd-indexed notes are skipped but their time is still
+            // When multiplier is below 3, odd-indexed notes are skipped but their time is still
             // waited out, which keeps the rhythm.
-            if (PlayerGame.multiplayer < 3 && idNote % 2 ==1 && idNote != 0)
+            if (PlayerGame.multiplier < 3 && idNote % 2 ==1 && idNote != 0)
             {
                 idNote++;
 				yield return new WaitForSeconds(shortesMeasure);
@@ -130,9 +130,9 @@ public class MusicBlock : MonoBehaviour
 
             foreach(Tone tone in note.tone)
             {
-                // When multiplayer is below 4, only the first tone of each note plays; the break
+                // When multiplier is below 4, only the first tone of each note plays; the break
                 // ends the tone loop.
-                if(PlayerGame.multiplayer < 4)
+                if(PlayerGame.multiplier < 4)
                 {
                     sType = MusicSpawner.instace.setOfSound + note.tone [idTone].tone;
                     measure = (int)note.tone [idTone].measure/(float)tempo;
@@ -169,8 +169,8 @@ public class MusicBlock : MonoBehaviour
                 idTone++;
                 
             }
-            // When multiplayer is 1, only the first note plays.
-            if(PlayerGame.multiplayer == 1)
+            // When multiplier is 1, only the first note plays.
+            if(PlayerGame.multiplier == 1)
             {
                 break;
             }

@@ -14,13 +14,13 @@ public class PlayerGame : MonoBehaviour
 	public static int score = 0;
 	public static int streak = 0;
 	public static int higestStreak = 0;
-	public static int multiplayer = 1;
+	public static int multiplier = 1;
 	
 	/// <summary>
 	/// Last multiplier value written to multiplayerText; Update rewrites the label only when
-	/// multiplayer differs from it.
+	/// multiplier differs from it.
 	/// </summary>
-	private int tempMultiplayer = 1;
+	private int tempMultiplier = 1;
 	
 	//BlockCounter
 	private int blockCorectCount; 
@@ -284,41 +284,41 @@ public class PlayerGame : MonoBehaviour
 				scoreText.Commit();
 			}
 		}
-		//Multiplayer Add streak
+		//Multiplier Add streak
 		if(streak != tempStreak){
 			// A streak reset is only recorded, never lowering the multiplier; raising streak adds
 			// one multiplier step every 10 blocks in mode 0 and every 4 in other modes, capped at
 			// 4.
 			if(tempStreak < streak){
 				if(_GameManager.gameMode == GameMode.STANDARD){
-					if(streak %10 ==0 && multiplayer <4 ){
-							multiplayer++;
+					if(streak %10 ==0 && multiplier <4 ){
+							multiplier++;
 					}
 				}
-				else if(streak %4 ==0 && multiplayer <4 ){
-							multiplayer++;
+				else if(streak %4 ==0 && multiplier <4 ){
+							multiplier++;
 					}
 			}
 			tempStreak = streak;
 		}
-		//Multiplayer Text
-		if(multiplayer != tempMultiplayer){
-			if(multiplayer ==1){
+		//Multiplier Text
+		if(multiplier != tempMultiplier){
+			if(multiplier ==1){
 				if(Theme.theme==0){
 					multiplayerText.text = "^C2F3837FF1x";
 				}
 				else if(Theme.theme==1){
 					multiplayerText.text = "1x";
 				}
-			}else if(multiplayer ==2){
+			}else if(multiplier ==2){
 				multiplayerText.text = "^CD04142FF2x";
-			}else if(multiplayer ==3){
+			}else if(multiplier ==3){
 				multiplayerText.text = "^CA4DA2EFF3x";
-			}else if(multiplayer ==4){
+			}else if(multiplier ==4){
 				multiplayerText.text = "^C47CAD8FF4x";
 			}
 			multiplayerText.Commit();
-			tempMultiplayer = multiplayer;
+			tempMultiplier = multiplier;
 		}
 	}
 	

@@ -276,7 +276,7 @@ public class _GameManager : MonoBehaviour {
         startGame = false;
         gameEnded = false;
 
-        PlayerGame.multiplayer = 1;
+        PlayerGame.multiplier = 1;
 
         // Puts the catcher row back at its starting position.
         contentOfCatchers.localPosition = new Vector3(-1.5f, 0, -0.1f);

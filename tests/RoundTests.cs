@@ -97,7 +97,7 @@ public class RoundTests
 		}
 		Assert.Equal(120, PlayerGame.score);
 		Assert.Equal(11, PlayerGame.higestStreak);
-		Assert.Equal(2, PlayerGame.multiplayer);
+		Assert.Equal(2, PlayerGame.multiplier);
 		Assert.Contains("text multiplayerText: 2x", game.Show());
 		Assert.Equal(11, Count(said, "[sound] slido_blockTonesCorrect 1"));
 		Assert.Equal("ScoreAnimation", CatcherAt(4).scoreAnimation.animation.playing);
@@ -109,7 +109,7 @@ public class RoundTests
 	{
 		Game game = new Game();
 		game.StartQuietRound();
-		PlayerGame.multiplayer = 2;
+		PlayerGame.multiplier = 2;
 		PlayerGame.streak = 5;
 		Catcher green = CatcherAt(4);
 		Game.Drop(0, 10, 0f);
@@ -118,7 +118,7 @@ public class RoundTests
 		Assert.NotNull(GameObject.Find("redParticles(Clone)"));
 		Assert.Equal(2, green.liveOfCatcher);
 		Assert.Equal(0, PlayerGame.streak);
-		Assert.Equal(1, PlayerGame.multiplayer);
+		Assert.Equal(1, PlayerGame.multiplier);
 		Assert.Equal(1, PlayerGame.blockFailedCountGreen);
 		game.Run("wait 1.5");
 		BackGroundCatcher background = green.backGroundCatcher.GetComponent<BackGroundCatcher>();
@@ -131,7 +131,7 @@ public class RoundTests
 		Game.Drop(0, 10, 0f);
 		Assert.DoesNotContain("[vibrate]", game.Run("wait 0.8"));
 		Assert.Equal(1, green.liveOfCatcher);
-		Assert.Equal(1, PlayerGame.multiplayer);
+		Assert.Equal(1, PlayerGame.multiplier);
 		Game.Drop(0, 10, 0f);
 		Game.Drop(0, 10, 0.1f);
 		game.RunUntil(() => Time.timeScale == 0f, 5f);
@@ -380,7 +380,7 @@ public class RoundTests
 		Game game = new Game();
 		game.Run("tap startGameBtn", "tap startGameMelodyModeBtn", "wait 1.5");
 		Game.Manager.musicSpawner.enabled = false;
-		PlayerGame.multiplayer = multiplier;
+		PlayerGame.multiplier = multiplier;
 		GameObject block = (GameObject)Object.Instantiate(Game.Manager.musicSpawner.musicBlock, new Vector3(100f, 0.2f, 0f), Quaternion.Euler(0f, 0f, 0f));
 		MusicBlock music = block.GetComponent<MusicBlock>();
 		music.color = 1;
