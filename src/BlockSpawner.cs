@@ -164,19 +164,19 @@ public class BlockSpawner : MonoBehaviour
 				break;
 				//power UP
 				
-			case -1:// live
+			case (int)powerUpEnum.Live:// live
 				PowerUpBlock(powerUpEnum.Live, 2);
 				break;
-			case -2:// super shield
+			case (int)powerUpEnum.Shield:// super shield
 				PowerUpBlock(powerUpEnum.Shield, 2);
 				break;
-			case -10:// coloring red
+			case (int)powerUpEnum.ColoringRed:// coloring red
 				PowerUpBlock(powerUpEnum.ColoringRed, 2.3f);
 				break;
-			case -11:// coloring green
+			case (int)powerUpEnum.ColoringGreen:// coloring green
 				PowerUpBlock(powerUpEnum.ColoringGreen, 2.3f);
 				break;
-			case -12:// coloring blue
+			case (int)powerUpEnum.ColoringBlue:// coloring blue
 				PowerUpBlock(powerUpEnum.ColoringBlue, 2.3f);
 				break;
 				
@@ -509,7 +509,7 @@ public class BlockSpawner : MonoBehaviour
 					spawnTime = Time.time + spawnRate;
 					// Cycles the colours red, green, blue, red, and so on for each block.
 					if (colorOfBlock == (int)color.blue)
-						colorOfBlock = 0;
+						colorOfBlock = (int)color.red;
 					else 
 						colorOfBlock ++;
 					return;
@@ -522,7 +522,7 @@ public class BlockSpawner : MonoBehaviour
 			BlockSpawn( colorOfBlock, basePointOfBlock, topAnchor.position.x + relativePosX, topAnchor.position.y, rotation, basePowerOfBlock);
 			spawnTime = Time.time + spawnRate;
 			if (colorOfBlock == (int)color.blue)
-				colorOfBlock = 0;
+				colorOfBlock = (int)color.red;
 			else 
 				colorOfBlock ++;
 			iterationCounter ++;
@@ -551,23 +551,23 @@ public class BlockSpawner : MonoBehaviour
 			
 			if (powerUp == powerUpEnum.Live)
 			{
-				PowerUpSpawn( -1, -1, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
+				PowerUpSpawn( (int)powerUpEnum.Live, (int)powerUpEnum.Live, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			}
 			else if (powerUp == powerUpEnum.Shield)
 			{
-				PowerUpSpawn( -2, -2, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
+				PowerUpSpawn( (int)powerUpEnum.Shield, (int)powerUpEnum.Shield, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			}
 			else if (powerUp == powerUpEnum.ColoringRed)
 			{
-				PowerUpSpawn( -10, -10, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
+				PowerUpSpawn( (int)powerUpEnum.ColoringRed, (int)powerUpEnum.ColoringRed, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			}
 			else if (powerUp == powerUpEnum.ColoringGreen)
 			{
-				PowerUpSpawn( -11, -11, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
+				PowerUpSpawn( (int)powerUpEnum.ColoringGreen, (int)powerUpEnum.ColoringGreen, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			}
 			else if (powerUp == powerUpEnum.ColoringBlue)
 			{
-				PowerUpSpawn( -12, -12, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
+				PowerUpSpawn( (int)powerUpEnum.ColoringBlue, (int)powerUpEnum.ColoringBlue, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			}
 			
 			startOfSequence = 0;
@@ -584,7 +584,7 @@ public class BlockSpawner : MonoBehaviour
 	{
 		if (startOfSequence == 0)
 		{
-			colorOfBlock = 0;
+			colorOfBlock = (int)color.red;
 			rotationOfBlock = rotation;
 			startOfSequence = Time.time;
 			spawnTime = Time.time + spawnRate;
@@ -602,7 +602,7 @@ public class BlockSpawner : MonoBehaviour
 			BlockSpawn( colorOfBlock, basePointOfBlock, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			spawnTime = Time.time + spawnRate;
 			if (colorOfBlock == (int)color.blue)
-				colorOfBlock = 0;
+				colorOfBlock = (int)color.red;
 			else 
 				colorOfBlock ++;
 		}
@@ -613,7 +613,7 @@ public class BlockSpawner : MonoBehaviour
 	{
 		if (startOfSequence == 0)
 		{
-			colorOfBlock = 0;
+			colorOfBlock = (int)color.red;
 			rotationOfBlock = rotation;
 			startOfSequence = Time.time;
 			spawnTime = Time.time + spawnRate;
@@ -632,7 +632,7 @@ public class BlockSpawner : MonoBehaviour
 			BlockSpawn( colorOfBlock, basePointOfBlock, topAnchor.position.x + relativePosX, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			spawnTime = Time.time + spawnRate;
 			if (colorOfBlock == (int)color.blue)
-				colorOfBlock = 0;
+				colorOfBlock = (int)color.red;
 			else 
 				colorOfBlock ++;
 			iterationCounter ++;
@@ -664,28 +664,28 @@ public class BlockSpawner : MonoBehaviour
 		{
 			BlockSpawn( colorOfBlock, basePointOfBlock, topAnchor.position.x - 0.5f, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			
-			if (colorOfBlock == 0)
-				colorOfBlock = 2;
+			if (colorOfBlock == (int)color.red)
+				colorOfBlock = (int)color.blue;
 			else
 				colorOfBlock --;
 			BlockSpawn( colorOfBlock, basePointOfBlock, topAnchor.position.x, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			
-			if (colorOfBlock == 0)
-				colorOfBlock = 2;
+			if (colorOfBlock == (int)color.red)
+				colorOfBlock = (int)color.blue;
 			else
 				colorOfBlock --;
 			BlockSpawn( colorOfBlock, basePointOfBlock, topAnchor.position.x + 0.5f, topAnchor.position.y, rotationOfBlock, basePowerOfBlock);
 			
-			if (colorOfBlock == 0)
-				colorOfBlock = 2;
+			if (colorOfBlock == (int)color.red)
+				colorOfBlock = (int)color.blue;
 			else
 				colorOfBlock --;
 			
 			spawnTime = Time.time + spawnRate;
 			// The fourth step shifts the colours one more place, so each row starts at the next
 			// colour down.
-			if (colorOfBlock == 0)
-				colorOfBlock = 2;
+			if (colorOfBlock == (int)color.red)
+				colorOfBlock = (int)color.blue;
 			else
 				colorOfBlock --;
 			iterationCounter ++;
