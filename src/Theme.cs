@@ -32,8 +32,7 @@ public class Theme : MonoBehaviour {
 		
 		
 		print(PlayerPrefs.GetInt("Theme"));
-		int valueTemp = PlayerPrefs.GetInt("Theme",1);
-		switch(valueTemp)
+		switch(PlayerPrefs.GetInt("Theme",1))
 		{
 			case 0:
 				// Setting IsOn can fire the toggle handler as well, so the theme is applied both
